@@ -56,6 +56,7 @@ public class Generator : MonoBehaviour
 			else
 			{
 				SpawnObject (spawnObject);
+				return;
 			}
 			spawnObject.SetActive (true);
 			_previousPoint = rnd;
