@@ -433,7 +433,7 @@ namespace UnityEngine
 
         public void SetFloat(string name, float value) => _floats[name] = value;
 
-        // Moves toward the value, the nearer the longer the frame is beside the damp time
+        // Moves toward the value by the share of the damp time that the frame takes
         public void SetFloat(string name, float value, float dampTime, float deltaTime)
         {
             float current = GetFloat(name);
