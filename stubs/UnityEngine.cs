@@ -267,7 +267,6 @@ namespace UnityEngine
             {
                 gameObject._alive = false;
                 gameObject._components.ForEach(c => c._alive = false);
-                gameObject.Behaviours.ForEach(b => b._coroutines.Clear());
             }
             _objects.Clear();
         }
