@@ -55,7 +55,9 @@ public class Generator : MonoBehaviour
 			}
 			else
 			{
-				SpawnObject (spawnObject);
+				// Rerolls only while an active point other than the last one is left
+				if (System.Array.Exists (_spawnPoints, point => point.activeSelf && point != _spawnPoints [_previousPoint]))
+					SpawnObject (spawnObject);
 				return;
 			}
 			spawnObject.SetActive (true);

@@ -147,6 +147,15 @@ public class LevelTests : SceneTest
                 Assert.NotEqual(last, last = Find("Food").transform.position);
             }
         }
+        // Fewer active points than items: the items left over are not placed
+        Load("Level1");
+        var only = Find("SpawnPoint0").transform.position;
+        for (int i = 1; i <= 5; i++)
+            Find("SpawnPoint" + i).SetActive(false);
+        Engine.Run(0.04f);
+        Assert.Equal(only, Find("Item(Clone)").transform.position);
+        Find("Item(Clone)").SetActive(false);
+        Assert.Null(Find("Item(Clone)"));
     }
 
     [Fact]
