@@ -120,13 +120,13 @@ public class MainMenuController : MonoBehaviour
     }
 
     // "More Games" button
-    public void ButtonMoreGames(string gameBumdleId)
+    public void ButtonMoreGames(string gameBundleId)
     {
         // FireBase Analytics And transition
-        Analytics.instance.LogEvent("More Games", gameBumdleId);
+        Analytics.instance.LogEvent("More Games", gameBundleId);
 
         //  Start transition to app
-        Application.OpenURL("market://details?id=" + gameBumdleId);
+        Application.OpenURL("market://details?id=" + gameBundleId);
     }
 
     // "Social" button

@@ -30,7 +30,7 @@ public class ScoreManager : MonoBehaviour
     private WinLoseManager _winLoseManager;
 
     // Script component for Level behave
-    private Generator _genarator;
+    private Generator _generator;
 
     private void Start()
     {
@@ -39,7 +39,7 @@ public class ScoreManager : MonoBehaviour
         // Both lookups must finish before LevelInitialize, which calls the Generator and, through
         // AddFood and AddItem, may reach WinLoseManager. With a food goal of 5 and no item goal,
         // the win fires on the fifth food eaten.
-        _genarator = FindObjectOfType<Generator>();
+        _generator = FindObjectOfType<Generator>();
 
         // Initialize All structure components in Level
         LevelInitialize();
@@ -84,7 +84,7 @@ public class ScoreManager : MonoBehaviour
         if (scoreFoodGoal > 0)
         {
             // Generate first food for eating
-            _genarator.ActivateFood();
+            _generator.ActivateFood();
 
             // Visible game object visible
             textFood.gameObject.SetActive(true);
@@ -97,7 +97,7 @@ public class ScoreManager : MonoBehaviour
         if (scoreItemsGoal > 0)
         {
             // Generate first items for destroying
-            _genarator.ActivateItems(scoreItemsGoal);
+            _generator.ActivateItems(scoreItemsGoal);
 
             // Visible game object visible
             textItems.gameObject.SetActive(true);
