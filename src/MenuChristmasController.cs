@@ -32,11 +32,11 @@ public class MenuChristmasController : MonoBehaviour
     }
 
     // Rebuild Christmas level if finished
-    private void RebuildLevel(int _christmasStatus)
+    private void RebuildLevel(int christmasStatus)
     {
         // ChristmasStatus becomes 1 only through a win in the scene named LevelBonus. Any other
         // value keeps the default layout.
-        if (_christmasStatus == 1)
+        if (christmasStatus == 1)
         {
             // Present level activation
             presents.SetActive(true);
@@ -44,9 +44,9 @@ public class MenuChristmasController : MonoBehaviour
     }
 
     // Rewrite Christmas Text
-    private void RewriteText(int _christmasStatus)
+    private void RewriteText(int christmasStatus)
     {
-        if (_christmasStatus == 1)
+        if (christmasStatus == 1)
         {
             // New Text
             textChristmas.text = "Presents Saved! \n Happy Hollidays!";
@@ -80,7 +80,7 @@ public class MenuChristmasController : MonoBehaviour
     private IEnumerator AnimationButton()
     {
         // Do punch animation
-        iTweenExtensions.PunchScale(buttonChristmas.gameObject, new Vector3(0.3f, 0.3f, 0.0f), 1.0f, 0f);
+        iTweenExtensions.PunchScale(buttonChristmas, new Vector3(0.3f, 0.3f, 0.0f), 1.0f, 0f);
 
         // Repeat animation
         yield return new WaitForSeconds(1f);

@@ -75,7 +75,6 @@ namespace UnityEngine
         }
 
         public bool activeSelf => _active;
-        public GameObject gameObject => this;
 
         public T AddComponent<T>() where T : Component, new() => (T)Add(new T());
 
