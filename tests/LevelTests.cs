@@ -6,7 +6,7 @@ using UnityEngine.UI;
 using Xunit;
 
 /// <summary>
-/// A level's jobs, on Level1: three foods and two items to win, thirty seconds
+/// What a level does, on Level1: three foods and two items to win, thirty seconds
 /// </summary>
 public class LevelTests : SceneTest
 {

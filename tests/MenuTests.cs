@@ -5,7 +5,7 @@ using UnityEngine.UI;
 using Xunit;
 
 /// <summary>
-/// The main menu's jobs
+/// What the main menu does
 /// </summary>
 public class MenuTests : SceneTest
 {
